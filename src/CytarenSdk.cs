@@ -122,6 +122,11 @@ public class CytarenSdk:MonoBehaviour
     void InitPay()
     {
         Debug.Log("Start InitSDK!");
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        }
     }
 
     private AndroidJavaObject mActivity;
@@ -255,6 +260,7 @@ public class CytarenSdk:MonoBehaviour
     }
 
     public void CloseMoreGame() {
+        MoreGames.Instance.CloseMoreGames();
     }
 
 
@@ -264,6 +270,7 @@ public class CytarenSdk:MonoBehaviour
 
     // interstitial   quit
     public void CloseQuitGame() {
+        UISdkInterstitial.Instance.QuitGame_BtnNo();
     }
 
     public void OnExit()
@@ -360,6 +367,7 @@ public class CytarenSdk:MonoBehaviour
         }
         // 创建插屏广告
         CreateInterstitialAd();
+        CreateBannerAd();
     }
     //
     //VIDEO (confirm)
@@ -436,7 +444,7 @@ public class CytarenSdk:MonoBehaviour
         AdRequest.Builder adBuilder = new AdRequest.Builder();
 
         AdRequest request = adBuilder.Build();
-        bannerAd.LoadAd(request);
+        bannerView.LoadAd(request);
     }
 
     public void HideBannerAd()
@@ -521,8 +529,7 @@ public class CytarenSdk:MonoBehaviour
         if (string.IsNullOrEmpty(zoneID))
             zoneID = null;
 
-        // Always checks the default placement; the zoneID argument is not passed on.
-        return Advertisement.IsReady(null);
+        return Advertisement.IsReady(zoneID);
     }
     #endregion
 
@@ -538,10 +545,9 @@ public class CytarenSdk:MonoBehaviour
         }
         else if (videoAd.IsLoaded())
         {
-            PlayAdmobVideoAd();
-            // The callback is stored after the show call; it takes effect when OnAdRewarded fires
-            // later.
+            // The callback is stored before the show, as the reward can arrive during it.
             admobVideoComplete = handleFinished;
+            PlayAdmobVideoAd();
         }
         else {
             LoadAdmobVideoAd();
@@ -621,7 +627,7 @@ public class CytarenSdk:MonoBehaviour
         _handleSkipped = handleSkipped;
         _handleFailed = handleFailed;
         _onContinue = onContinue;  
-        if (Advertisement.IsReady(null))
+        if (Advertisement.IsReady(zoneID))
         {
             Debug.Log("Showing ad now...");
 
@@ -726,7 +732,10 @@ public class CytarenSdk:MonoBehaviour
     public string GetProductId(int _idx)
     {
         string _idStr = "id is null";
-
+        if (_idx >= 0 && _idx < iapItemIntegrateId.Count)
+        {
+            _idStr = iapItemIntegrateId[_idx];
+        }
         return _idStr;
     }
 

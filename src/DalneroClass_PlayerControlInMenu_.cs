@@ -34,7 +34,7 @@ public class DalneroClass_PlayerControlInMenu_ : MonoBehaviour
 		{
 		  CurID = textureID;
 		  
-		  dalneroVib_playerBodyObj.renderer.material.mainTexture = DalneroClass_VersionManager.instance.AllTexRole_[4];
+		  dalneroVib_playerBodyObj.renderer.material.mainTexture = DalneroClass_VersionManager.instance.AllTexRole_[textureID];
 		  
 			System.GC.Collect();
 			Resources.UnloadUnusedAssets();

@@ -173,12 +173,11 @@ public class UISdkInterstitial : MonoBehaviour {
 
     string GetPinglunNum()
     {
-        // Example: 3456 gives "(3,456)"; remainders under 100 lose their zero padding, so 3045
-        // gives "(3,45)".
+        // Example: 3456 gives "(3,456)" and 3045 gives "(3,045)".
         int num = UnityEngine.Random.Range(1000, 5000);
         int a = num / 1000;
         int b = num % 1000;
-        string temp = "(" + a + "," + b + ")";
+        string temp = "(" + a + "," + b.ToString("000") + ")";
         return temp;
     }
 
@@ -234,5 +233,6 @@ public class UISdkInterstitial : MonoBehaviour {
 
     public void OnDownloadClick()
     {
+        MoreGames.Instance.ClickSpecialUrl(_index);
     }
 }

@@ -69,10 +69,7 @@ namespace GoogleMobileAds.Android
         }
     }
 
-    public class BannerClient
-    {
-        public void LoadAd(AdRequest request) { }
-    }
+    public class BannerClient { }
 
     public class RewardBasedVideoAdClient
     {
