@@ -116,9 +116,10 @@ public class DalneroClass_GameManager : MonoBehaviour
         DalneroClass_PlayMenu.instance.showStartTime(startRaceTime);
         if (startRaceTime == 0)
         {
+            // The play screen is shown before the start so that "go" stays up for a second.
+            setState(GameState.Play);
             startRace = true;
             isDetectSpeed = true;
-            setState(GameState.Play);
             Invoke("hideStartTime", 1);
         }
     }
