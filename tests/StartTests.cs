@@ -9,7 +9,7 @@ public class StartTests
         World.Home();
         Assert.NotNull(DalneroClass_HomePageMenu.instance);
         Assert.Null(DalneroClass_FakeLoadingMenu.instance);
-        Assert.False(GameObject.Find("BeginMenu") != null);
+        Assert.Null(GameObject.Find("BeginMenu"));
 
         World.Load("menu");
         Host.Wait(1);
