@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Keeps the main menu's state and shows the screen of each state.
@@ -58,6 +59,14 @@ public class DalneroClass_MainMenuManagerMenu : MonoBehaviour
                 DalneroClass_ControlInMainMenu.instance.ShowSelectMotoMenu();
                 break;
         }
+    }
+
+    // What the track, career and moto screens' start buttons call.
+    public void startGame(RaceType raceType, PlayMethod playMethod)
+    {
+        DalneroClass_WholeData.Cur_RaceType = raceType;
+        DalneroClass_WholeData.Cur_PlayMethod = playMethod;
+        SceneManager.LoadScene("race");
     }
 
     public void dalneroFunc_HidePopWindow()

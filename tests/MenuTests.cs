@@ -239,4 +239,32 @@ public class MenuTests
             Screen.height = 720;
         }
     }
+
+    [Fact]
+    public void StartGameRacesInTheChosenModeAndLeavingShowsTheTrackOrCareerScreen()
+    {
+        World.Home();
+        DalneroClass_MainMenuManagerMenu.instance.setState(GameState.QuickStart);
+        DalneroClass_MainMenuManagerMenu.instance.startGame(RaceType.Quick, PlayMethod.TimeTrail);
+        Host.Wait(3.2f);
+        DalneroClass_PlayMenu hud = DalneroClass_PlayMenu.instance;
+        Assert.Equal("00:59", hud.dalneroVib_timeCoumt.text);
+        Host.Wait(2);
+        Assert.Equal("00:57", hud.dalneroVib_timeCoumt.text);
+        DalneroClass_GameManager.instance.timeTrailTimeLeft = 0.01f;
+        Host.Frame();
+        Escape();
+        Host.Frame();
+        Assert.Equal("PublicMenu QuickStartMenu", Shown());
+
+        DalneroClass_MainMenuManagerMenu.instance.startGame(RaceType.Career, PlayMethod.Normal);
+        Host.Wait(3.2f);
+        Assert.Equal("00'00", DalneroClass_PlayMenu.instance.dalneroVib_timeCoumt.text);
+        GameObject.Find("playerMoto").GetComponent<DalneroClass_RikeController_>().hasPassedLaps = DalneroClass_WholeData.LapNum;
+        Host.Frame();
+        Escape();
+        Host.Frame();
+        Assert.Equal(GameState.CareerUI, DalneroClass_WholeData.GameState_);
+        Assert.Equal("PublicMenu CareerMode_Menu", Shown());
+    }
 }

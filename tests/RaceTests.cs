@@ -220,14 +220,6 @@ public class RaceTests
         Assert.Equal(DalneroClass_GameData_.bestSpeed, PlayerPrefs.GetInt("BestSpeed"));
         Assert.Null(Gm);
         Assert.NotNull(DalneroClass_MainMenuManagerMenu.instance);
-
-        moto = Race();
-        DalneroClass_WholeData.Cur_RaceType = RaceType.Career;
-        moto.hasPassedLaps = DalneroClass_WholeData.LapNum;
-        Host.Frame();
-        Esc();
-        Assert.Equal(GameState.CareerUI, DalneroClass_WholeData.GameState_);
-        Assert.NotNull(DalneroClass_MainMenuManagerMenu.instance);
     }
 
     [Fact]
