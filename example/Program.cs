@@ -20,6 +20,8 @@ public static class Program
         Scenes.Register();
         Host.LoadScene(scene);
         Console.WriteLine("Scene " + scene + " loaded on " + Application.platform);
+        // Unity starts the scene's scripts in its first frame, before any input can reach them.
+        Host.Frame();
 
         string line;
         while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
@@ -63,15 +65,19 @@ public static class Program
         Host.Frame();
     }
 
-    // What a button wired in the inspector does: a method of the scene's component of that type.
+    // What a button wired in the inspector does: a method of the scene's component of that type,
+    // or a public static method of the class; the form with as many parameters as words given is
+    // preferred, and parameters not given take their default or null.
     static void Call(string[] w)
     {
         Type type = game.GetType(w[1]) ?? throw new ArgumentException("no class " + w[1]);
-        UnityEngine.Object target = UnityEngine.Object.FindObjectOfType(type) ?? throw new ArgumentException("no active " + w[1]);
-        MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-            .First(m => m.Name == w[2] && m.GetParameters().Count(p => !p.IsOptional) <= w.Length - 3);
-        object[] values = method.GetParameters().Select((p, i) => i + 3 >= w.Length ? p.DefaultValue : Value(p.ParameterType, w[i + 3])).ToArray();
-        method.Invoke(target, values);
+        MethodInfo[] forms = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+            .Where(m => m.Name == w[2] && (m.IsPublic || !m.IsStatic)).ToArray();
+        MethodInfo method = forms.FirstOrDefault(m => m.GetParameters().Length == w.Length - 3) ?? forms.FirstOrDefault() ?? throw new ArgumentException("no method " + w[2]);
+        UnityEngine.Object target = method.IsStatic ? null : UnityEngine.Object.FindObjectOfType(type) ?? throw new ArgumentException("no active " + w[1]);
+        object[] values = method.GetParameters().Select((p, i) => i + 3 < w.Length ? Value(p.ParameterType, w[i + 3]) : p.IsOptional ? p.DefaultValue : null).ToArray();
+        object result = method.Invoke(target, values);
+        if (method.ReturnType != typeof(void)) Console.WriteLine("-> " + result);
     }
 
     static object Value(Type type, string text)
@@ -113,6 +119,8 @@ public static class Program
             hud.addTimeHint.gameObject.activeInHierarchy ? "'" + hud.addTimeHint.text + "'" : null,
             hud.dalneroVib_blackScreenPic.alpha > 0 ? "black screen " + hud.dalneroVib_blackScreenPic.alpha.ToString("0.00") : null,
             DalneroClass_WholeData.IsGravity ? "tilt control" : "joystick control",
+            DalneroClass_GameManager.instance.isSwitchVision ? "switched vision" : null,
+            DalneroClass_TurtorialController.instance.isInTurtorial ? "tutorial hint" : null,
         };
         Console.WriteLine("shown: " + string.Join(", ", shown.Where(s => s != null)));
     }
