@@ -538,7 +538,7 @@ public class CytarenSdk:MonoBehaviour
     /// </summary>
     public static void ShowVideoAd(System.Action handleFinished)
     {
-        // Shows only AdMob videos; Unity Ads are reached only through ShowAd.
+        // Prefers an AdMob video and falls back to the Unity Ads rewarded video.
         if (admobVideoId == string.Empty)
         {
             showToast("Sorry,video is not ready ,please wait !");
@@ -551,7 +551,10 @@ public class CytarenSdk:MonoBehaviour
         }
         else {
             LoadAdmobVideoAd();
-            showToast("Sorry,video is not ready ,please wait !");
+            if (IsReady("rewardedVideo"))
+                ShowAd("rewardedVideo", handleFinished);
+            else
+                showToast("Sorry,video is not ready ,please wait !");
         }
     }
     /// <summary>
@@ -699,6 +702,7 @@ public class CytarenSdk:MonoBehaviour
 
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");  
         AndroidJavaObject mContext = jc.GetStatic<AndroidJavaObject>("currentActivity");  
+        jc.Dispose();
         mContext.Call("runOnUiThread", new AndroidJavaRunnable(delegate()  
         {  
             using (AndroidJavaClass Toast = new AndroidJavaClass("android.widget.Toast"))  
@@ -706,7 +710,9 @@ public class CytarenSdk:MonoBehaviour
                 // Duration 1 is the Android Toast LENGTH_LONG value.
                 AndroidJavaObject toast = Toast.CallStatic<AndroidJavaObject>("makeText", mContext,msg, 1); 
                 toast.Call("show"); 
+                toast.Dispose();
             }  
+            mContext.Dispose();
         }));
     }
 

@@ -78,6 +78,7 @@ public class DalneroClass_HandelSDK : MonoBehaviour {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 
 		AndroidJavaObject mContext = jc.GetStatic<AndroidJavaObject>("currentActivity");  
+		jc.Dispose();
 
 		mContext.Call("runOnUiThread", new AndroidJavaRunnable(delegate()  
 
@@ -89,7 +90,11 @@ public class DalneroClass_HandelSDK : MonoBehaviour {
 
 				toast.Call("show"); 
 
+				toast.Dispose();
+
 			}  
+
+			mContext.Dispose();
 
 		}));    
 	}

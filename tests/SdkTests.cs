@@ -46,15 +46,19 @@ public class SdkTests
         var log = new List<string>();
         CytarenSdk.PlayVideo(() => log.Add("video1"));
         CytarenSdk.PlayVideo(() => log.Add("video2"));
-        Assert.Equal(1, Count("Toast: Sorry,video is not ready"));
+        Assert.Equal(1, Count("Unity Ads shown: rewardedVideo"));
+        typeof(Advertisement).GetProperty("isInitialized").SetValue(null, false);
         CytarenSdk.PlayVideo(() => log.Add("video3"));
-        Assert.Equal(new[] { "video1", "video3" }, log);
+        CytarenSdk.PlayVideo(() => log.Add("video4"));
+        Assert.Equal(1, Count("Toast: Sorry,video is not ready"));
+        Assert.Equal(new[] { "video1", "video2", "video3" }, log);
         Assert.Equal(2, Count("Rewarded video shown"));
 
         log.Clear();
+        Advertisement.Initialize("", false);
         Assert.True(CytarenSdk.IsReady("rewardedVideo"));
         CytarenSdk.ShowAd("rewardedVideo", () => log.Add("finished"), () => log.Add("skipped"), () => log.Add("failed"), () => log.Add("continue"));
-        Assert.Contains("Unity Ads shown: rewardedVideo", World.Output.ToString());
+        Assert.Equal(2, Count("Unity Ads shown: rewardedVideo"));
         CallPrivate(typeof(CytarenSdk), null, "HandleShowResult", ShowResult.Skipped);
         CallPrivate(typeof(CytarenSdk), null, "HandleShowResult", ShowResult.Failed);
         Assert.Equal(new[] { "finished", "continue", "skipped", "continue", "failed", "continue" }, log);
