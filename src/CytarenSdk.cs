@@ -761,7 +761,6 @@ public class CytarenSdk:MonoBehaviour
 
     public string GetProductIdentifier(string id)
     {
-        string idStr = string.Empty;
         return id;
     }
 

@@ -17,8 +17,8 @@ public class DalneroClass_BgAdjustorMenu : MonoBehaviour {
 
 	void SetBgSize()
 	{
-		float width = (float)(Screen.width);
-		float height = (float)(Screen.height);
+		float width = Screen.width;
+		float height = Screen.height;
 		if(transform != null)
 		{
 			// Example: 800/480 is about 1.667; a 1920x1080 screen is about 1.778, so the X scale

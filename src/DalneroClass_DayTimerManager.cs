@@ -105,8 +105,7 @@ public class DalneroClass_DayTimerManager : MonoBehaviour {
     public static DateTime GetTodayTime()
     {
         DateTime now = DateTime.UtcNow;
-		DateTime dt =  new DateTime(now.Year, now.Month, now.Day, 0, 0, 0);
-        return dt;
+        return new DateTime(now.Year, now.Month, now.Day, 0, 0, 0);
     }
 
     /// <summary>

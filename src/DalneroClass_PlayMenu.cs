@@ -457,7 +457,7 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 				if(!TimaTrailOfTimeHintIn.gameObject.active)
 				{
 					TimaTrailOfTimeHintIn.gameObject.SetActiveRecursively(true);
-					dalneroVib_timeCoumt.color = new Color(1,0,0,1);
+					dalneroVib_timeCoumt.color = Color.red;
 				}
 				
 				showTimeTrailHint(sec);

@@ -83,7 +83,7 @@ public class UISdkInterstitial : MonoBehaviour {
     void OnEnable()
     {
         time = 0;
-        for (int i = 0; i < 3; ++i)
+        for (int i = 0; i < pinglunNum.Length; ++i)
         {
             pinglunNum[i] = GetPinglunNum();
         }
@@ -168,7 +168,6 @@ public class UISdkInterstitial : MonoBehaviour {
         pop_icon.texture = MoreGames.Instance.GetBannerIconTexture(_index);
         pop_name.text = MoreGames.Instance.GetBannerTitle(_index);
         pop_pinglun.text = pinglunNum[_index];
-        return;
     }
 
     string GetPinglunNum()
@@ -177,8 +176,7 @@ public class UISdkInterstitial : MonoBehaviour {
         int num = UnityEngine.Random.Range(1000, 5000);
         int a = num / 1000;
         int b = num % 1000;
-        string temp = "(" + a + "," + b.ToString("000") + ")";
-        return temp;
+        return "(" + a + "," + b.ToString("000") + ")";
     }
 
     void CheckDot()
@@ -188,13 +186,11 @@ public class UISdkInterstitial : MonoBehaviour {
     public void OpenBigURL()
     {
         MoreGames.Instance.ClickSpecialUrl(_index);
-        return;
     }
 
     void OpenCurBannerUrl(GameObject _obj)
     {
         MoreGames.Instance.ClickSpecialUrl(_index);
-        return;
     }
 
     #endregion

@@ -17,7 +17,6 @@ public class UISdkMoreGame : MonoBehaviour
     //更多游戏列表初始化
     void InitUI()
     {
-        int _length = MoreGames.count;
         InitPage();
     }
 
