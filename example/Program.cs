@@ -107,15 +107,15 @@ public static class Program
         Console.WriteLine("state: " + DalneroClass_WholeData.GameState_);
         DalneroClass_PlayMenu hud = DalneroClass_PlayMenu.instance;
         if (hud == null) return;
-        Console.WriteLine(string.Format("speed {0}  time {1}  laps {2}  rank {3}", hud.dalneroVib_speedCount.text, hud.dalneroVib_timeCoumt.text, hud.dalneroVib_lapsNum.text, hud.dalneroVib_Rankext.text));
+        Console.WriteLine(string.Format("speed {0}  time {1}  laps {2}  rank {3}", hud.dalneroVib_speedCount.text, hud.dalneroVib_timeCount.text, hud.dalneroVib_lapsNum.text, hud.dalneroVib_RankText.text));
         string[] shown =
         {
             hud.dalneroVib_StartTimeCount.activeInHierarchy ? "countdown" : null,
             hud.dalneroVib_wrongDirPic.enabled && hud.gameObject.activeInHierarchy ? "wrong way" : null,
             hud.dalneroVib_FinalLapFlagPic.activeInHierarchy ? "final lap" : null,
             hud.dalneroVib_outFlag.gameObject.activeInHierarchy ? "'" + hud.dalneroVib_outFlag.text + "'" : null,
-            hud.TimaTrailOfTimeHintIn.gameObject.activeInHierarchy ? "time trial hint " + hud.TimaTrailOfTimeHintIn.text : null,
-            hud.KnockOuttimeHint.activeInHierarchy ? "knock-out hint " + hud.timeHintValueInKnockOut.text : null,
+            hud.TimeTrailTimeHint.gameObject.activeInHierarchy ? "time trial hint " + hud.TimeTrailTimeHint.text : null,
+            hud.KnockOutTimeHint.activeInHierarchy ? "knock-out hint " + hud.timeHintValueInKnockOut.text : null,
             hud.addTimeHint.gameObject.activeInHierarchy ? "'" + hud.addTimeHint.text + "'" : null,
             hud.dalneroVib_blackScreenPic.alpha > 0 ? "black screen " + hud.dalneroVib_blackScreenPic.alpha.ToString("0.00") : null,
             DalneroClass_WholeData.IsGravity ? "tilt control" : "joystick control",

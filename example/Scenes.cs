@@ -129,18 +129,18 @@ public static class Scenes
         menu.dalneroVib_blackScreenPic.alpha = 0;
         menu.dalneroVib_lapsNum = Child(ui, "lapsValue").AddComponent<UILabel>();
         menu.dalneroVib_speedCount = Child(ui, "speedValue").AddComponent<UILabel>();
-        menu.dalneroVib_timeCoumt = Child(ui, "timeValue").AddComponent<UILabel>();
-        menu.dalneroVib_Rankext = Child(ui, "rank").AddComponent<UILabel>();
+        menu.dalneroVib_timeCount = Child(ui, "timeValue").AddComponent<UILabel>();
+        menu.dalneroVib_RankText = Child(ui, "rank").AddComponent<UILabel>();
         menu.dalneroVib_outFlag = Child(ui, "outFlag").AddComponent<UILabel>();
         menu.dalneroVib_FinalLapFlagPic = Child(ui, "finalLapFlag");
         menu.dalneroVib_StartTimeCount = Child(ui, "countStartTime");
-        menu.dalneroVib_redLightpic = Child(menu.dalneroVib_StartTimeCount, "redLight");
+        menu.dalneroVib_redLightPic = Child(menu.dalneroVib_StartTimeCount, "redLight");
         menu.dalneroVib_yellowLightPic = Child(menu.dalneroVib_StartTimeCount, "yellowLight");
         menu.dalneroVib_greenLightPic = Child(menu.dalneroVib_StartTimeCount, "greenLight");
-        menu.dalneroVib_AddSpeedtheTime = 0.5f;
-        menu.TimaTrailOfTimeHintIn = Child(ui, "timeHintInTimaTrail").AddComponent<UILabel>();
-        menu.KnockOuttimeHint = Child(ui, "timeHintInKnockOut");
-        menu.timeHintValueInKnockOut = Child(menu.KnockOuttimeHint, "timeHintValueInKnockOut").AddComponent<UILabel>();
+        menu.dalneroVib_AddSpeedTime = 0.5f;
+        menu.TimeTrailTimeHint = Child(ui, "timeHintInTimaTrail").AddComponent<UILabel>();
+        menu.KnockOutTimeHint = Child(ui, "timeHintInKnockOut");
+        menu.timeHintValueInKnockOut = Child(menu.KnockOutTimeHint, "timeHintValueInKnockOut").AddComponent<UILabel>();
         menu.addTimeHint = Child(ui, "addTimeHint").AddComponent<UILabel>();
     }
 

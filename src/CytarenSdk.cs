@@ -563,7 +563,7 @@ public class CytarenSdk:MonoBehaviour
     public static void SetLastWatchTime()
     {
         // 设置下个小视频可以播出的时间  
-        nextWatchDateTime = DateTime.Now.AddSeconds(collingDownTime);
+        nextWatchDateTime = DateTime.Now.AddSeconds(coolingDownTime);
 
         PlayerPrefs.SetString(watchVideoTimeTag, nextWatchDateTime.ToString());
     }
@@ -592,7 +592,7 @@ public class CytarenSdk:MonoBehaviour
         return string.Format("{0:D2}:{1:D2}", ts.Minutes, ts.Seconds);
     }
 
-    private static float collingDownTime = 60 * 60;
+    private static float coolingDownTime = 60 * 60;
 
 
 	public static void ShowAd()

@@ -23,24 +23,24 @@ public class DalneroClass_BgAdjustorMenu : MonoBehaviour {
 		{
 			// Example: 800/480 is about 1.667; a 1920x1080 screen is about 1.778, so the X scale
 			// becomes about 1.067 and Y stays 1.
-			float standardObj__WH_rate = standardObj_width/standardObj_height;//标准物品的宽高比
+			float standardObj_WH_rate = standardObj_width/standardObj_height;//标准物品的宽高比
 			//当前屏幕的宽高比
-			float curScr__WH_rate = width/height;
+			float curScr_WH_rate = width/height;
 
-			float change_rate_ = 0;
-			if(  curScr__WH_rate > standardObj__WH_rate )
+			float change_rate = 0;
+			if(  curScr_WH_rate > standardObj_WH_rate )
 			{
-				change_rate_ = curScr__WH_rate/standardObj__WH_rate;
+				change_rate = curScr_WH_rate/standardObj_WH_rate;
 				//当前屏幕宽高比 >  标准管子的宽高比 ，变宽。
-				this.transform.localScale = new Vector3(change_rate_, 1, 1);
+				this.transform.localScale = new Vector3(change_rate, 1, 1);
 			}
 			else
 			{
 				// Example: on a 1024x768 screen the ratio is about 1.333, so the Y scale becomes
 				// 1.667/1.333, about 1.25.
-				change_rate_ = standardObj__WH_rate / curScr__WH_rate;
+				change_rate = standardObj_WH_rate / curScr_WH_rate;
 				//当前屏幕宽高比 <  标准物体的宽高比 ，变高。
-				this.transform.localScale = new Vector3(1, change_rate_, 1);
+				this.transform.localScale = new Vector3(1, change_rate, 1);
 			}
 		}
 	}

@@ -39,7 +39,7 @@ public class DalneroClass_ControlInMainMenu : MonoBehaviour
     [FormerlySerializedAs("isShowGoldNotEnoughPop")]
     [HideInInspector] public bool IsShowNotEnoughGold_Pop = false;
     [FormerlySerializedAs("isShowVideoReward")]
-    [HideInInspector] public bool isShowRewardVoice = false;
+    [HideInInspector] public bool isShowRewardVideo = false;
 
     /// <summary>
     /// Awake runs before any Start, so other scripts may reach the instance from their own Start; a
@@ -648,9 +648,9 @@ public class DalneroClass_ControlInMainMenu : MonoBehaviour
                     }
                     DalneroClass_MainMenuManagerMenu.instance.setState(DalneroClass_WholeData.GameState_, false);
                 }
-                else if (DalneroClass_ControlInMainMenu.instance.isShowRewardVoice)
+                else if (DalneroClass_ControlInMainMenu.instance.isShowRewardVideo)
                 {
-                    DalneroClass_ControlInMainMenu.instance.isShowRewardVoice = false;
+                    DalneroClass_ControlInMainMenu.instance.isShowRewardVideo = false;
                     DalneroClass_ControlInMainMenu.instance.isDisplayPopWindow = false;
                     DalneroClass_MainMenuManagerMenu.instance.dalneroFunc_HidePopWindow();
                     // After a reward video the balances may have changed, so the bar is refreshed;

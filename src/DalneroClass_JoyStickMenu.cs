@@ -9,7 +9,7 @@ public class DalneroClass_JoyStickMenu : MonoBehaviour
 
     public float radius = 100f;
 
-    public float dalneroFunc_JoyStickPosX
+    public float dalneroVib_JoyStickPosX
     {
         get { return thumb.localPosition.x / radius; }
     }

@@ -48,11 +48,11 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 	public UILabel dalneroVib_speedCount = null;
 	
 	[FormerlySerializedAs("timeValue")]
-	public UILabel dalneroVib_timeCoumt = null;
+	public UILabel dalneroVib_timeCount = null;
 	
 	// rank
 	[FormerlySerializedAs("rank")]
-	public UILabel dalneroVib_Rankext = null;
+	public UILabel dalneroVib_RankText = null;
 	
 	// time trial, hint indicator
 	[FormerlySerializedAs("outFlag")]
@@ -66,7 +66,7 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 	public GameObject dalneroVib_StartTimeCount = null;
 	
 	[FormerlySerializedAs("redLight")]
-	public GameObject dalneroVib_redLightpic = null;
+	public GameObject dalneroVib_redLightPic = null;
 	
 	[FormerlySerializedAs("yellowLight")]
 	public GameObject dalneroVib_yellowLightPic = null;
@@ -81,7 +81,7 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 	
 	// add speed variables
 	[FormerlySerializedAs("addSpeedTime")]
-	public float dalneroVib_AddSpeedtheTime;
+	public float dalneroVib_AddSpeedTime;
 	
 	// black screen variables
 	bool isSetBlackScreen;
@@ -105,10 +105,10 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 	
 	// the time hint in the time trail
 	[FormerlySerializedAs("timeHintInTimaTrail")]
-	public UILabel TimaTrailOfTimeHintIn;
+	public UILabel TimeTrailTimeHint;
 	
 	[FormerlySerializedAs("timeHintInKnockOut")]
-	public GameObject KnockOuttimeHint;
+	public GameObject KnockOutTimeHint;
 	public UILabel timeHintValueInKnockOut;
 	
 	
@@ -188,7 +188,7 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 		dalneroVib_direRatio = 0;
 		isHasBrake = false;
 		
-		dalneroVib_timeCoumt.color = new Color(255,255,255,255);
+		dalneroVib_timeCount.color = new Color(255,255,255,255);
 		
 		show();
 	}
@@ -211,7 +211,7 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 			}
 			else
 			{
-				dalneroVib_direRatio = dalneroVib_dirJoy.dalneroFunc_JoyStickPosX;
+				dalneroVib_direRatio = dalneroVib_dirJoy.dalneroVib_JoyStickPosX;
 			}
 			
 			/*
@@ -222,7 +222,7 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 				// While the brake is held, the throttle does not ramp up.
 				if(!dalneroVib_isReducedSpeed)
 				{
-					// acc is 1 / dalneroVib_AddSpeedtheTime, so the ratio climbs from 0 to 1 in
+					// acc is 1 / dalneroVib_AddSpeedTime, so the ratio climbs from 0 to 1 in
 					// that many seconds. For example, 0.5 s gives acc 2, and at a 0.02 s fixed
 					// step that is +0.04 per step.
 					dalneroVib_RatioSpeed += Time.deltaTime * acc;
@@ -329,10 +329,10 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 	
 	// Direction  Joystick speeding
     [FormerlySerializedAs("directionJoyLeprpSpeed")]
-	public float direJoy_LeprpSpeed;
+	public float direJoy_LerpSpeed;
 	
 	[FormerlySerializedAs("alphaChangeSpeed")]
-	public float dalneroVib_alphaChangeTheSpeed = 2;// from 0 to 1 for 0.5 second
+	public float dalneroVib_alphaChangeSpeed = 2;// from 0 to 1 for 0.5 second
 	void Update()
 	{
 		// The brake hint fires only above 90 raw speed, while tutorial step 7 is unpassed and the
@@ -348,7 +348,7 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 		// The setters clear the opposite flag, so only one fade runs at a time.
 		if(isSetBlackScreen) 
 		{
-			dalneroVib_blackScreenPic.alpha += Time.deltaTime * dalneroVib_alphaChangeTheSpeed;
+			dalneroVib_blackScreenPic.alpha += Time.deltaTime * dalneroVib_alphaChangeSpeed;
 			
 			if(dalneroVib_blackScreenPic.alpha >= 1)
 			{
@@ -357,7 +357,7 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 		}
 		else if(isSetNormalScreen) 
 		{
-			dalneroVib_blackScreenPic.alpha -= Time.deltaTime * dalneroVib_alphaChangeTheSpeed; 
+			dalneroVib_blackScreenPic.alpha -= Time.deltaTime * dalneroVib_alphaChangeSpeed; 
 			if(dalneroVib_blackScreenPic.alpha <= 0)
 			{
 				isSetNormalScreen = false;
@@ -425,7 +425,7 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 			int remainGameTime_Minuti = (int)(remainTime/60);
 		  	int remainGameTime_Sec = (int) (remainTime%60);
 			
-		   	dalneroVib_timeCoumt.text = remainGameTime_Minuti.ToString("00") + "'"+ remainGameTime_Sec.ToString("00");
+		   	dalneroVib_timeCount.text = remainGameTime_Minuti.ToString("00") + "'"+ remainGameTime_Sec.ToString("00");
 			
 			if(DalneroClass_WholeData.Cur_PlayMethod == PlayMethod.KnockOut)
 			{
@@ -433,12 +433,12 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 				// is truncated, so 5.8 shows 5.
 				if(DalneroClass_GameManager.instance.knockOutLeftTime > 0 && DalneroClass_GameManager.instance.knockOutLeftTime <= 6)
 				{
-					if(!KnockOuttimeHint.active) {KnockOuttimeHint.SetActiveRecursively(true);}
+					if(!KnockOutTimeHint.active) {KnockOutTimeHint.SetActiveRecursively(true);}
 					showOutTimeHint((int)DalneroClass_GameManager.instance.knockOutLeftTime);
 				}
 				else
 				{
-					if(KnockOuttimeHint.active)  {hideOutTimeHint();}
+					if(KnockOutTimeHint.active)  {hideOutTimeHint();}
 				}
 			}
 		}
@@ -448,26 +448,26 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 			
 			int min = (int)(remainTime / 60);
 			int sec = (int)(remainTime % 60);
-			dalneroVib_timeCoumt.text = min.ToString("00") + ":" + sec.ToString("00");
+			dalneroVib_timeCount.text = min.ToString("00") + ":" + sec.ToString("00");
 			
 		    // This also holds at 0 and below. The timer turns red the first time the hint appears
 		    // and goes back to white when it hides.
 		    if(remainTime <= 6)
 			{
-				if(!TimaTrailOfTimeHintIn.gameObject.active)
+				if(!TimeTrailTimeHint.gameObject.active)
 				{
-					TimaTrailOfTimeHintIn.gameObject.SetActiveRecursively(true);
-					dalneroVib_timeCoumt.color = Color.red;
+					TimeTrailTimeHint.gameObject.SetActiveRecursively(true);
+					dalneroVib_timeCount.color = Color.red;
 				}
 				
 				showTimeTrailHint(sec);
 			}
 			else
 			{
-				if(TimaTrailOfTimeHintIn.gameObject.active)
+				if(TimeTrailTimeHint.gameObject.active)
 				{
 					hideTimeTrailHint();
-					dalneroVib_timeCoumt.color = new Color(255,255,255,255);
+					dalneroVib_timeCount.color = new Color(255,255,255,255);
 				}
 			}
 		}
@@ -475,11 +475,11 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 		if(DalneroClass_GameManager.instance.startRace)
 		{
 		    // The rank is shown out of 6. Before the start, a plain "6" is shown.
-		    dalneroVib_Rankext.text = DalneroClass_GameManager.instance.getMotoRank(DalneroClass_GameManager.instance.playerLoadID).ToString() + "/6";
+		    dalneroVib_RankText.text = DalneroClass_GameManager.instance.getMotoRank(DalneroClass_GameManager.instance.playerLoadID).ToString() + "/6";
 		}
 		else
 		{
-			dalneroVib_Rankext.text = "6";
+			dalneroVib_RankText.text = "6";
 		}
 		
 		// show wrong direction
@@ -536,9 +536,9 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 	void hideOutFlag()
 	{ dalneroVib_outFlag.gameObject.SetActiveRecursively(false); }
 	
-	public void showTimeTrailHint(int timeNum) {TimaTrailOfTimeHintIn.text = timeNum.ToString();}
+	public void showTimeTrailHint(int timeNum) {TimeTrailTimeHint.text = timeNum.ToString();}
 	
-	public void hideTimeTrailHint() {TimaTrailOfTimeHintIn.gameObject.SetActiveRecursively(false);}
+	public void hideTimeTrailHint() {TimeTrailTimeHint.gameObject.SetActiveRecursively(false);}
 	
 	public void showAddTimeHint(float addedTime) 
 	{
@@ -561,7 +561,7 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 	
 	void hideOutTimeHint()
 	{
-		KnockOuttimeHint.SetActiveRecursively(false);
+		KnockOutTimeHint.SetActiveRecursively(false);
 	}
 	
 	// show final lap indicator
@@ -684,8 +684,8 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 		
 		dalneroVib_outFlag.gameObject.SetActiveRecursively(false);
 		addTimeHint.gameObject.SetActiveRecursively(false);
-		KnockOuttimeHint.SetActiveRecursively(false);
-		TimaTrailOfTimeHintIn.gameObject.SetActiveRecursively(false);
+		KnockOutTimeHint.SetActiveRecursively(false);
+		TimeTrailTimeHint.gameObject.SetActiveRecursively(false);
 		dalneroVib_FinalLapFlagPic.SetActiveRecursively(false);
 		
 		showLaps();
@@ -729,9 +729,9 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 		
 		// This guards against dividing by zero. If the time is 0, acc keeps its previous value,
 		// which is 0 on the first init.
-		if(!DalneroClass_PTools_.isFloatEqual(0,dalneroVib_AddSpeedtheTime))
+		if(!DalneroClass_PTools_.isFloatEqual(0,dalneroVib_AddSpeedTime))
 		{
-		    acc = 1.0f/dalneroVib_AddSpeedtheTime;
+		    acc = 1.0f/dalneroVib_AddSpeedTime;
 		}
 		
 		show();

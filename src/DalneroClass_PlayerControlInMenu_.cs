@@ -50,7 +50,7 @@ public class DalneroClass_PlayerControlInMenu_ : MonoBehaviour
 	{
 		dalneroVib_materialCtrlCS.init();
 
-		dalneroFunc_changeTexture(DalneroClass_WholeData.CurCorlourIndex);
+		dalneroFunc_changeTexture(DalneroClass_WholeData.CurColourIndex);
 	}
 	
 	void OnDestroy()

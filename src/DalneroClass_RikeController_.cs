@@ -48,7 +48,7 @@ public class DalneroClass_RikeController_ : MonoBehaviour
     {
         if (isPlayer)
         {
-            player.dalneroFunc_setTexture(DalneroClass_WholeData.CurCorlourIndex);
+            player.dalneroFunc_setTexture(DalneroClass_WholeData.CurColourIndex);
         }
     }
 

@@ -14,7 +14,7 @@ public enum AudioType { CountDown321, CountDownGo, Button_Press }
 /// </summary>
 public static class DalneroClass_WholeData
 {
-    public static int CurCorlourIndex = 0;
+    public static int CurColourIndex = 0;
     public static bool IsGoodDevice = true;
     public static GameState GameState_ = GameState.HomePage;
     public static bool IsGravity = DalneroClass_GameData_.isGravity;

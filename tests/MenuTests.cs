@@ -122,11 +122,11 @@ public class MenuTests
         c.ShowMoneyMenu();
         DalneroClass_MoneyMenu.instance.disableControl();
         c.ShowPopWindow_();
-        c.isShowRewardVoice = true;
+        c.isShowRewardVideo = true;
         DalneroClass_GameData_.gold = 7;
         Escape();
         Assert.Null(DalneroClass_PopWindowMenu.instance);
-        Assert.False(c.isDisplayPopWindow || c.isShowRewardVoice);
+        Assert.False(c.isDisplayPopWindow || c.isShowRewardVideo);
         Assert.Equal("7", DalneroClass_PublicMenu.instance.goldValue.text);
         Assert.True(Control(DalneroClass_MoneyMenu.instance));
     }
@@ -186,7 +186,7 @@ public class MenuTests
         DalneroClass_ControlInMainMenu c = DalneroClass_ControlInMainMenu.instance;
         GameObject rider = DalneroClass_PlayerControlInMenu_.instance.gameObject;
         GameObject body = DalneroClass_PlayerControlInMenu_.instance.dalneroVib_playerBodyObj;
-        DalneroClass_WholeData.CurCorlourIndex = 3;
+        DalneroClass_WholeData.CurColourIndex = 3;
         c.ShowSelectMotoMenu();
         c.ShowHomePageMenu();
         Assert.False(rider.activeSelf || body.activeSelf);
@@ -248,9 +248,9 @@ public class MenuTests
         DalneroClass_MainMenuManagerMenu.instance.startGame(RaceType.Quick, PlayMethod.TimeTrail);
         Host.Wait(3.2f);
         DalneroClass_PlayMenu hud = DalneroClass_PlayMenu.instance;
-        Assert.Equal("00:59", hud.dalneroVib_timeCoumt.text);
+        Assert.Equal("00:59", hud.dalneroVib_timeCount.text);
         Host.Wait(2);
-        Assert.Equal("00:57", hud.dalneroVib_timeCoumt.text);
+        Assert.Equal("00:57", hud.dalneroVib_timeCount.text);
         DalneroClass_GameManager.instance.timeTrailTimeLeft = 0.01f;
         Host.Frame();
         Escape();
@@ -259,7 +259,7 @@ public class MenuTests
 
         DalneroClass_MainMenuManagerMenu.instance.startGame(RaceType.Career, PlayMethod.Normal);
         Host.Wait(3.2f);
-        Assert.Equal("00'00", DalneroClass_PlayMenu.instance.dalneroVib_timeCoumt.text);
+        Assert.Equal("00'00", DalneroClass_PlayMenu.instance.dalneroVib_timeCount.text);
         GameObject.Find("playerMoto").GetComponent<DalneroClass_RikeController_>().hasPassedLaps = DalneroClass_WholeData.LapNum;
         Host.Frame();
         Escape();

@@ -33,7 +33,7 @@ public class RaceTests
         Host.Wait(1.1f);
         Assert.False(Hud.dalneroVib_greenLightPic.activeSelf);
         Assert.False(Hud.dalneroVib_yellowLightPic.activeSelf);
-        Assert.True(Hud.dalneroVib_redLightpic.activeSelf);
+        Assert.True(Hud.dalneroVib_redLightPic.activeSelf);
         Hud.dalneroVib_greenLightPic.SetActive(true);
         Hud.dalneroVib_yellowLightPic.SetActive(true);
         Host.Wait(1);
@@ -120,32 +120,32 @@ public class RaceTests
         Race();
         Gm.levelTime = 125.4f;
         Host.Frame();
-        Assert.Equal("02'05", Hud.dalneroVib_timeCoumt.text);
+        Assert.Equal("02'05", Hud.dalneroVib_timeCount.text);
 
         DalneroClass_RikeController_ moto = Race(PlayMethod.TimeTrail);
-        Assert.Equal("00:59", Hud.dalneroVib_timeCoumt.text);
+        Assert.Equal("00:59", Hud.dalneroVib_timeCount.text);
         Gm.timeTrailTimeLeft = 6.5f;
         Host.Frame();
-        Assert.False(Hud.TimaTrailOfTimeHintIn.gameObject.activeSelf);
+        Assert.False(Hud.TimeTrailTimeHint.gameObject.activeSelf);
         Gm.timeTrailTimeLeft = 6f;
         Host.Frame();
-        Assert.True(Hud.TimaTrailOfTimeHintIn.gameObject.activeSelf);
-        Assert.Equal("5", Hud.TimaTrailOfTimeHintIn.text);
-        Assert.Equal(new Color(1, 0, 0, 1), Hud.dalneroVib_timeCoumt.color);
+        Assert.True(Hud.TimeTrailTimeHint.gameObject.activeSelf);
+        Assert.Equal("5", Hud.TimeTrailTimeHint.text);
+        Assert.Equal(new Color(1, 0, 0, 1), Hud.dalneroVib_timeCount.color);
         moto.hasPassedLaps = 1;
         Host.Frame();
-        Assert.Equal("00:15", Hud.dalneroVib_timeCoumt.text);
+        Assert.Equal("00:15", Hud.dalneroVib_timeCount.text);
         Assert.Equal("+ 10s", Hud.addTimeHint.text);
         Assert.True(Hud.addTimeHint.gameObject.activeSelf);
-        Assert.False(Hud.TimaTrailOfTimeHintIn.gameObject.activeSelf);
-        Assert.NotEqual(0, Hud.dalneroVib_timeCoumt.color.g);
+        Assert.False(Hud.TimeTrailTimeHint.gameObject.activeSelf);
+        Assert.NotEqual(0, Hud.dalneroVib_timeCount.color.g);
 
         moto = Race(PlayMethod.KnockOut);
-        Assert.Equal("00'29", Hud.dalneroVib_timeCoumt.text);
+        Assert.Equal("00'29", Hud.dalneroVib_timeCount.text);
         Assert.Equal("0/0", Hud.dalneroVib_lapsNum.text);
         Gm.knockOutLeftTime = 5.9f;
         Host.Frame();
-        Assert.True(Hud.KnockOuttimeHint.activeSelf);
+        Assert.True(Hud.KnockOutTimeHint.activeSelf);
         Assert.Equal("5", Hud.timeHintValueInKnockOut.text);
         moto.distance = 100;
         Gm.knockOutLeftTime = 0.01f;
@@ -153,7 +153,7 @@ public class RaceTests
         Assert.Null(GameObject.Find("moto1"));
         Assert.True(Hud.dalneroVib_outFlag.gameObject.activeSelf);
         Assert.Equal("moto1 out", Hud.dalneroVib_outFlag.text);
-        Assert.False(Hud.KnockOuttimeHint.activeSelf);
+        Assert.False(Hud.KnockOutTimeHint.activeSelf);
     }
 
     [Fact]
@@ -161,12 +161,12 @@ public class RaceTests
     {
         World.Load("race");
         Host.Frame();
-        Assert.Equal("6", Hud.dalneroVib_Rankext.text);
+        Assert.Equal("6", Hud.dalneroVib_RankText.text);
         DalneroClass_RikeController_ moto = Race();
-        Assert.Equal("6/6", Hud.dalneroVib_Rankext.text);
+        Assert.Equal("6/6", Hud.dalneroVib_RankText.text);
         moto.distance = 35;
         Host.Frame();
-        Assert.Equal("3/6", Hud.dalneroVib_Rankext.text);
+        Assert.Equal("3/6", Hud.dalneroVib_RankText.text);
         Assert.False(Hud.dalneroVib_wrongDirPic.enabled);
         moto.heading = 170;
         Host.Frame();

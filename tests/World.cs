@@ -31,7 +31,7 @@ static class World
         Host.SetButton("Jump", false);
         DalneroClass_BeginMenu.IsfirstTimeEnter = true;
         DalneroClass_Terrace.ISWaitFake_LoadingOver = false;
-        DalneroClass_WholeData.CurCorlourIndex = 0;
+        DalneroClass_WholeData.CurColourIndex = 0;
         DalneroClass_WholeData.GameState_ = GameState.HomePage;
         DalneroClass_WholeData.IsGravity = false;
         DalneroClass_WholeData.Cur_PlayMethod = PlayMethod.Normal;
